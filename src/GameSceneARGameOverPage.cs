@@ -52,7 +52,7 @@ public class GameSceneARGameOverPage : Page {
 	public void OnButtonClicked( UIButton aButton ) {
 		if( aButton == m_buttonDone ) {
 			MainMenuSceneController.m_target = 6;
-			SceneUtils.GetInstance().ChangeSceneWithoutLoading((int)ESceneType.ESceneType_MainMenu);
+			SceneUtils.GetInstance().ChangeSceneWithoutLoading((int)SceneController.SceneIndex.MAINMENU_SCENE);
 		}
 		else if( aButton == m_buttonFB ) {
 			string msg = "I got " +

@@ -76,6 +76,7 @@ public class GameSceneClearPage : Page
 		if (!InstanceManager.GetInstance().m_mgrGun.m_isHitByAliens)
 		{
 			GunManager.UnlockMedalPerfect(GameSceneGamePage.m_level);
+			m_medalPerfectRenderer.enabled = true; m_medalPerfectRendererOff.enabled = false;
 		}
 		
 		// Time Medal
@@ -85,12 +86,14 @@ public class GameSceneClearPage : Page
 		if (totalTime <= timeLimit)
 		{
 			GunManager.UnlockMedalTime(GameSceneGamePage.m_level);
+			m_medalTimeRenderer.enabled = true; m_medalTimeRendererOff.enabled = false;
 		}
 
 		// SPGun Medal
 		if (InstanceManager.GetInstance().m_mgrGun.m_isHitSPGunItem)
 		{
 			GunManager.UnlockMedalSPGun(GameSceneGamePage.m_level);
+			m_medalSPGunRenderer.enabled = true; m_medalSPGunRendererOff.enabled = false;
 			
 			if( !GunManager.IsARMUnlocked() )
 			{
@@ -166,7 +169,7 @@ public class GameSceneClearPage : Page
 			}
 			else
 			{
-				MainMenuSceneController.m_target = MainMenuSceneController.GoToPageTarget.HIDDEN_OBJECT_STORY;			
+				MainMenuSceneController.m_target = (int)MainMenuSceneController.MainMenuScenePageIndex.MainMenuPage;			
 				SceneUtils.GetInstance().ChangeSceneWithoutLoading( SceneState.MENU );
 
 				// Reset Game Level to 0

@@ -69,7 +69,7 @@ public class GameSceneScorePage : Page {
 			}
 			// m_target tells the main menu which page to open after the scene change, so it must
 			// be set before the change is requested.
-			MainMenuSceneController.m_target = (int)MainMenuSceneController.MainMenuPageIndex.MULTI_PAGE_FAIL;
+			MainMenuSceneController.m_target = (int)MainMenuSceneController.MainMenuScenePageIndex.MainMenuPage;
 		    SceneUtils.GetInstance().ChangeSceneWithoutLoading( (int)SceneController.SceneIndex.MAINMENU_SCENE );
 		}
 	}

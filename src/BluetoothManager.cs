@@ -1,0 +1,5 @@
+// Whether the Bluetooth gun plug-in has been initialised in this run.
+public static class BluetoothManager {
+
+	public static bool initialized;
+}

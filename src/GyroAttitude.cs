@@ -1,0 +1,11 @@
+// Turns its object (the camera) by the phone's gyro attitude every frame.
+using UnityEngine;
+
+public class GyroAttitude : MonoBehaviour {
+
+	public bool m_isEnableSkybox;
+
+	void Update() {
+		transform.localRotation = Input.gyro.attitude;
+	}
+}

@@ -1,0 +1,10 @@
+// The multiplayer session; the game's server is not rebuilt, so leaving only clears the flag.
+using UnityEngine;
+
+public class NetworkManager : MonoBehaviour {
+
+	public void disconnect() {
+		GameManager.m_isMultiplayer = false;
+		Debug.Log("NetworkManager: left the multiplayer session");
+	}
+}

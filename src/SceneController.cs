@@ -1,0 +1,13 @@
+// Base of the scene controllers: the scene's page manager and the scenes' build indices.
+using UnityEngine;
+
+public class SceneController : MonoBehaviour {
+
+	public enum SceneIndex {
+		LOADING_SCENE,
+		MAINMENU_SCENE,
+		GAME_SCENE
+	}
+
+	public PageManager m_mgrPage;
+}

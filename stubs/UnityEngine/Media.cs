@@ -1,0 +1,77 @@
+// Stand-in for the Unity engine: particles, animation and sound that only keep time, file-only WWW, a webcam without pictures.
+using System.IO;
+
+namespace UnityEngine {
+	public sealed class ParticleSystem : Component {
+		public float duration = 1;
+		public bool enableEmission = true;
+		bool m_playing;
+		float m_start;
+
+		public bool isPlaying => m_playing && Time.time - m_start < duration;
+		public void Play() { if (!isPlaying) m_start = Time.time; m_playing = true; }
+		public void Stop() => m_playing = false;
+		public void Emit(int count) {}
+	}
+
+	public sealed class Animation : Behaviour {
+		public float length = 1;
+		float m_start = float.NegativeInfinity;
+
+		public bool isPlaying => Time.time - m_start < length;
+		public bool Play(string animation) { m_start = Time.time; return true; }
+	}
+
+	public sealed class AudioClip : Object {
+		public float length;
+		public AudioClip(string name, float length) { m_name = name; this.length = length; }
+	}
+
+	public sealed class AudioSource : Behaviour {
+		public AudioClip clip;
+		public bool loop;
+		float m_end = float.NegativeInfinity;
+
+		public bool isPlaying => Time.time < m_end;
+		public void Play() => m_end = clip is null ? m_end : loop ? float.PositiveInfinity : Time.time + clip.length;
+		public void PlayOneShot(AudioClip clip) => m_end = Mathf.Max(m_end, Time.time + clip.length);
+		public void Stop() => m_end = float.NegativeInfinity;
+	}
+
+	// Reads file:// URLs at once; there is no network.
+	public sealed class WWW {
+		public readonly string url, error;
+		public readonly Texture2D texture;
+
+		public WWW(string url) {
+			this.url = url;
+			string path = url.StartsWith("file://") ? url.Substring(7) : null;
+			if (path is null) error = "no network in the stand-in";
+			else if (!File.Exists(path)) error = "Couldn't open file " + path;
+			else {
+				texture = new Texture2D(2, 2);
+				if (!texture.LoadImage(File.ReadAllBytes(path))) texture = null;
+				else texture.m_name = Path.GetFileNameWithoutExtension(path);
+			}
+		}
+		public bool isDone => true;
+	}
+
+	public struct WebCamDevice {
+		public string name { get; }
+		public WebCamDevice(string name) { this.name = name; }
+	}
+
+	public sealed class WebCamTexture : Texture {
+		public static WebCamDevice[] devices = { new WebCamDevice("Back Camera"), new WebCamDevice("Front Camera") };
+		public string deviceName;
+		public bool isPlaying { get; private set; }
+
+		public WebCamTexture(string deviceName, int requestedWidth, int requestedHeight, int requestedFPS) {
+			this.deviceName = deviceName; m_width = requestedWidth; m_height = requestedHeight;
+		}
+		public void Play() => isPlaying = true;
+		public void Pause() => isPlaying = false;
+		public void Stop() => isPlaying = false;
+	}
+}
