@@ -280,7 +280,8 @@ public class GameSceneGamePage : Page
 			if (m_selectedGun >= 5) m_selectedGun = 0;
 			
             m_player.NextGun();
-            m_switchImage.SetEnable(m_player.playerSelect4GunIndex);
+            m_switchImage.SetEnable(m_player.CurrentGunIndex);
+            m_secondaryGunSwitchImage.SetEnable(m_player.InactiveGunIndex);
         }
     }
 }

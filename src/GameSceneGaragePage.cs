@@ -48,7 +48,7 @@ public class GameSceneGaragePage : Page {
 		m_objRoot.transform.localPosition = s_posPageVisible;
 		refreshPageState();
 		//---------------------------------------------------
-		m_textMeshLevel.text = "Level "+  (GameSceneGamePage.m_level +1);
+		m_textMeshLevel.text = "Level "+  (PlayerPrefs.GetInt("unlock_level") +1);
 
 	}
 	

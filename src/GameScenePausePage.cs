@@ -91,6 +91,7 @@ public class GameScenePausePage : Page {
 			m_enable360Text.enabled = true;
 			m_buttonSpaceView.enabled = true;
 			m_blackOverlay.enabled = true;
+			m_logo.enabled = true;
 			m_buttonHowToPlay.gameObject.SetActive(true);
 			m_buttonMainMenu.gameObject.SetActive(true);
 			m_buttonSpaceView.gameObject.SetActive(true);

@@ -90,6 +90,7 @@ public class HardwarePage : Page {
 			if(target!=null && target.Length > 0)
 			{
 				BLEPlugin.connectGun(target);
+				GameManager.m_isHardwareGun = true;
 			}
 			SceneUtils.GetInstance().ChangeSceneWithoutLoading( (int)SceneController.SceneIndex.MAINMENU_SCENE );
 			
