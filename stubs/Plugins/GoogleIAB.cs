@@ -40,7 +40,6 @@ namespace Prime31
 
 	public static class GoogleIABManager
 	{
-#pragma warning disable 0067 // the store never answers these here
 		public static event Action billingSupportedEvent;
 		public static event Action<string> billingNotSupportedEvent;
 		public static event Action<List<GooglePurchase>, List<GoogleSkuInfo>> queryInventorySucceededEvent;
@@ -48,7 +47,6 @@ namespace Prime31
 		public static event Action<string, string> purchaseCompleteAwaitingVerificationEvent;
 		public static event Action<GooglePurchase> purchaseSucceededEvent;
 		public static event Action<string> purchaseFailedEvent;
-#pragma warning restore 0067
 
 		// The way the store's answer would come in; only a test calls it.
 		public static void purchaseSucceeded( string purchaseData )

@@ -162,7 +162,6 @@ namespace UnityEngine {
 	public sealed class WaitForEndOfFrame : YieldInstruction {}
 
 	public class AsyncOperation : YieldInstruction {
-		public bool isDone => true;
 	}
 
 	public static class Time {

@@ -54,7 +54,6 @@ namespace UnityEngine {
 				else texture.m_name = Path.GetFileNameWithoutExtension(path);
 			}
 		}
-		public bool isDone => true;
 	}
 
 	public struct WebCamDevice {

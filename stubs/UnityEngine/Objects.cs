@@ -205,8 +205,6 @@ namespace UnityEngine {
 				if (!gameObject.activeInHierarchy) Engine.KillCoroutines();
 			}
 		}
-		public int childCount => m_children.Count;
-		public Transform GetChild(int index) => m_children[index];
 
 		public void LookAt(Vector3 worldPosition) {
 			Vector3 d = worldPosition - position;
