@@ -172,7 +172,6 @@ namespace UnityEngine {
 
 	public static class Debug {
 		public static void Log(object message) => Console.WriteLine(message);
-		public static void LogWarning(object message) => Console.WriteLine(message);
 		public static readonly List<object> errors = new List<object>();	// stand-in only: what scripts threw, for the host and tests
 		public static void LogError(object message) { errors.Add(message); Console.WriteLine(message); }
 	}

@@ -29,11 +29,10 @@ namespace UnityEngine {
 
 	public sealed class AudioSource : Behaviour {
 		public AudioClip clip;
-		public bool loop;
 		float m_end = float.NegativeInfinity;
 
 		public bool isPlaying => Time.time < m_end;
-		public void Play() => m_end = clip is null ? m_end : loop ? float.PositiveInfinity : Time.time + clip.length;
+		public void Play() => m_end = clip is null ? m_end : Time.time + clip.length;
 		public void PlayOneShot(AudioClip clip) => m_end = Mathf.Max(m_end, Time.time + clip.length);
 		public void Stop() => m_end = float.NegativeInfinity;
 	}

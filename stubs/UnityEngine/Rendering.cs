@@ -157,11 +157,6 @@ namespace UnityEngine {
 	public static class Physics {
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance = Mathf.Infinity) {
-			RaycastHit[] hits = RaycastAll(ray, distance);
-			hitInfo = hits.Length > 0 ? hits[0] : default;
-			return hits.Length > 0;
-		}
 		public static RaycastHit[] RaycastAll(Ray ray, float distance = Mathf.Infinity) => Cast(ray, 0, distance);
 		public static RaycastHit[] SphereCastAll(Ray ray, float radius, float distance = Mathf.Infinity) => Cast(ray, radius, distance);
 

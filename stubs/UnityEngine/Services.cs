@@ -64,7 +64,6 @@ namespace UnityEngine {
 		public static void SetInt(string key, int value) => Set(key, value);
 		public static void SetString(string key, string value) => Set(key, value);
 		public static bool HasKey(string key) => Prefs.ContainsKey(key);
-		public static void DeleteAll() { Prefs.Clear(); File.Delete(s_file); }
 	}
 
 	public sealed class TextAsset : Object {
