@@ -1,6 +1,8 @@
-// Rays from the main camera through screen points.
 using UnityEngine;
 
+/// <summary>
+/// Rays from the main camera through screen points.
+/// </summary>
 public static class CameraManager {
 
 	public static Ray GetRay(Vector2 aScreenPoint) {

@@ -1,7 +1,9 @@
-// State machine: states registered by index, one current state updated each frame unless paused.
 using UnityEngine;
 using System.Collections.Generic;
 
+/// <summary>
+/// State machine: states registered by index, one current state updated each frame unless paused.
+/// </summary>
 public class FSMManager : MonoBehaviour {
 
 	private Dictionary<int, FSMState> m_states = new Dictionary<int, FSMState>();

@@ -1,6 +1,8 @@
-// A state of an FSMManager: started, updated each frame while current, ended.
 using UnityEngine;
 
+/// <summary>
+/// A state of an FSMManager: started, updated each frame while current, ended.
+/// </summary>
 public class FSMState : MonoBehaviour {
 
 	public virtual void StartState() {

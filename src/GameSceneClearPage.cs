@@ -76,7 +76,8 @@ public class GameSceneClearPage : Page
 		if (!InstanceManager.GetInstance().m_mgrGun.m_isHitByAliens)
 		{
 			GunManager.UnlockMedalPerfect(GameSceneGamePage.m_level);
-			m_medalPerfectRenderer.enabled = true; m_medalPerfectRendererOff.enabled = false;
+			m_medalPerfectRenderer.enabled = true;
+			m_medalPerfectRendererOff.enabled = false;
 		}
 		
 		// Time Medal
@@ -86,14 +87,16 @@ public class GameSceneClearPage : Page
 		if (totalTime <= timeLimit)
 		{
 			GunManager.UnlockMedalTime(GameSceneGamePage.m_level);
-			m_medalTimeRenderer.enabled = true; m_medalTimeRendererOff.enabled = false;
+			m_medalTimeRenderer.enabled = true;
+			m_medalTimeRendererOff.enabled = false;
 		}
 
 		// SPGun Medal
 		if (InstanceManager.GetInstance().m_mgrGun.m_isHitSPGunItem)
 		{
 			GunManager.UnlockMedalSPGun(GameSceneGamePage.m_level);
-			m_medalSPGunRenderer.enabled = true; m_medalSPGunRendererOff.enabled = false;
+			m_medalSPGunRenderer.enabled = true;
+			m_medalSPGunRendererOff.enabled = false;
 			
 			if( !GunManager.IsARMUnlocked() )
 			{
@@ -192,7 +195,8 @@ public class GameSceneClearPage : Page
             InstanceManager.GetInstance().m_mgrAudio.PlayAudio("button_down");
 
 			proceedToNextLevel();
-			SceneUtils.GetInstance().ChangeSceneWithoutLoading( SceneState.Replay );
+			if (!m_shouldProceedToUnlockPage)
+				SceneUtils.GetInstance().ChangeSceneWithoutLoading( SceneState.Replay );
 		}
 		if( aButton == m_buttonMainMenu )
 		{

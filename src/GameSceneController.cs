@@ -1,6 +1,8 @@
-// The game scene's controller: registers the end-of-game pages and opens the game loading page.
 using UnityEngine;
 
+/// <summary>
+/// The game scene's controller: registers the end-of-game pages and opens the game loading page.
+/// </summary>
 public class GameSceneController : SceneController {
 
 	public enum GameSceneGamePageIndex {

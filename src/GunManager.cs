@@ -1,7 +1,10 @@
-// The player: HP, the guns carried and their bullets, and the unlocks and medals kept in PlayerPrefs.
 using UnityEngine;
 using System.Collections.Generic;
 
+/// <summary>
+/// The player: HP, the guns carried and their bullets, and the unlocks and medals kept in
+/// PlayerPrefs.
+/// </summary>
 public class GunManager : MonoBehaviour {
 
 	public const int GUN_COUNT = 10;

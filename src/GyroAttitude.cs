@@ -1,6 +1,8 @@
-// Turns its object (the camera) by the phone's gyro attitude every frame.
 using UnityEngine;
 
+/// <summary>
+/// Turns its object (the camera) by the phone's gyro attitude every frame.
+/// </summary>
 public class GyroAttitude : MonoBehaviour {
 
 	public bool m_isEnableSkybox;

@@ -1,6 +1,8 @@
-// The player's HP bar: the value 0..1 is the bar's x scale.
 using UnityEngine;
 
+/// <summary>
+/// The player's HP bar: the value 0..1 is the bar's x scale.
+/// </summary>
 public class HPBar : MonoBehaviour {
 
 	public Transform m_bar;

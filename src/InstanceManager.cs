@@ -1,6 +1,8 @@
-// The game scene's managers, reached through GetInstance().
 using UnityEngine;
 
+/// <summary>
+/// The game scene's managers, reached through GetInstance().
+/// </summary>
 public class InstanceManager : MonoBehaviour {
 
 	private static InstanceManager s_instance;

@@ -1,4 +1,3 @@
-// The UI texts and art of the chosen language, from Resources/Language (<Language>.txt: key<TAB>text a line; <Language>/<name>.png).
 using UnityEngine;
 using System.Collections.Generic;
 
@@ -7,6 +6,10 @@ public enum Language {
 	Chinese
 }
 
+/// <summary>
+/// The UI texts and art of the chosen language, from Resources/Language: a text file named after
+/// the language holds a key, a tab and its text a line; the art is in the folder of that name.
+/// </summary>
 public static class LanguageManager {
 
 	public const string PATH = "Language/";
@@ -37,11 +40,8 @@ public static class LanguageManager {
 		}
 	}
 
-	// A missing key answers the key itself. Before any LoadLanguage the saved preference picks the language.
+	// A missing key answers the key itself.
 	public static string GetText(string aKey) {
-		if (!s_isLoaded) {
-			LoadLanguage(PlayerPrefs.GetInt("IsEnableChinese") == 1 ? Language.Chinese : Language.English);
-		}
 		string text;
 		return s_texts.TryGetValue(aKey, out text) ? text : aKey;
 	}

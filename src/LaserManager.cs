@@ -1,6 +1,8 @@
-// Instant shots: along a ray at the enemies, or at the player.
 using UnityEngine;
 
+/// <summary>
+/// Instant shots: along a ray at the enemies, or at the player.
+/// </summary>
 public static class LaserManager {
 
 	public enum TargetType {

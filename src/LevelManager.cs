@@ -1,7 +1,10 @@
-// A level's wave: starts the scene's pooled enemies, missiles and hidden item in turn, and tells when the level is clear.
 using UnityEngine;
 using System.Collections.Generic;
 
+/// <summary>
+/// A level's wave: starts the scene's pooled enemies, missiles and hidden item in turn, and tells
+/// when the level is clear.
+/// </summary>
 public class LevelManager : MonoBehaviour {
 
 	public List<Enemy01> m_listEnemy = new List<Enemy01>();

@@ -1,6 +1,8 @@
-// The multiplayer session; the game's server is not rebuilt, so leaving only clears the flag.
 using UnityEngine;
 
+/// <summary>
+/// The multiplayer session; the game's server is not rebuilt, so leaving only clears the flag.
+/// </summary>
 public class NetworkManager : MonoBehaviour {
 
 	public void disconnect() {

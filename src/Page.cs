@@ -1,6 +1,8 @@
-// A page of a scene: a state of its PageManager whose root is moved on and off screen.
 using UnityEngine;
 
+/// <summary>
+/// A page of a scene: a state of its PageManager whose root is moved on and off screen.
+/// </summary>
 public class Page : FSMState {
 
 	public GameObject m_objRoot;

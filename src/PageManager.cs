@@ -1,7 +1,9 @@
-// A scene's page state machine: m_pages[i] is the page of index i.
 using UnityEngine;
 using System.Collections.Generic;
 
+/// <summary>
+/// A scene's page state machine: m_pages[i] is the page of index i.
+/// </summary>
 public class PageManager : FSMManager {
 
 	public List<Page> m_pages = new List<Page>();

@@ -1,4 +1,6 @@
-// Game-scene page indices the game pages pass to ChangeState.
+/// <summary>
+/// Game-scene page indices the game pages pass to ChangeState.
+/// </summary>
 public static class PageState {
 
 	public const int MENU = (int)GameSceneController.GameSceneGamePageIndex.StartPage;

@@ -1,7 +1,9 @@
-// The radar: blip i is shown while enemy i is visible and should show on the radar.
 using UnityEngine;
 using System.Collections.Generic;
 
+/// <summary>
+/// The radar: blip i is shown while enemy i is visible and should show on the radar.
+/// </summary>
 public class Radar : MonoBehaviour {
 
 	public Renderer m_background;

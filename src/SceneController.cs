@@ -1,6 +1,8 @@
-// Base of the scene controllers: the scene's page manager and the scenes' build indices.
 using UnityEngine;
 
+/// <summary>
+/// Base of the scene controllers: the scene's page manager and the scenes' build indices.
+/// </summary>
 public class SceneController : MonoBehaviour {
 
 	public enum SceneIndex {

@@ -1,4 +1,7 @@
-// Scene indices the game pages pass to ChangeSceneWithoutLoading; Replay loads the game scene again.
+/// <summary>
+/// Scene indices the game pages pass to ChangeSceneWithoutLoading; Replay loads the game scene
+/// again.
+/// </summary>
 public static class SceneState {
 
 	public const int MENU = (int)SceneController.SceneIndex.MAINMENU_SCENE;

@@ -1,6 +1,8 @@
-// The player's score in this game scene.
 using UnityEngine;
 
+/// <summary>
+/// The player's score in this game scene.
+/// </summary>
 public class ScoreManager : MonoBehaviour {
 
 	private int m_score;

@@ -1,6 +1,8 @@
-// Main-menu target selection: a marker sets GameManager.m_Handler and opens the loading page.
 using UnityEngine;
 
+/// <summary>
+/// Main-menu target selection: a marker sets GameManager.m_Handler and opens the loading page.
+/// </summary>
 public class SelectTargetsPage : Page {
 
 	public PageManager m_mgrPage;

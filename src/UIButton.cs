@@ -1,6 +1,9 @@
-// Touch button: a finger down on it raises pressed, lifted on it raises clicked; a disabled one raises nothing.
 using UnityEngine;
 
+/// <summary>
+/// Touch button: a finger down on it raises pressed, lifted on it raises clicked; a disabled one
+/// raises nothing.
+/// </summary>
 public class UIButton : MonoBehaviour {
 
 	public delegate void OnUIButttonClicked(UIButton aButton);

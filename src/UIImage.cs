@@ -1,6 +1,8 @@
-// An image: its visibility is its object's renderer.
 using UnityEngine;
 
+/// <summary>
+/// An image: its visibility is its object's renderer.
+/// </summary>
 public class UIImage : MonoBehaviour {
 
 	public bool IsVisible {

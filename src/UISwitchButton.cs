@@ -1,6 +1,9 @@
-// Two-state button: Off shows the normal image, On the on image; a click flips it, then raises clicked.
 using UnityEngine;
 
+/// <summary>
+/// Two-state button: Off shows the normal image, On the on image; a click flips it, then raises
+/// clicked.
+/// </summary>
 public class UISwitchButton : UIButton {
 
 	public enum SwitchState {

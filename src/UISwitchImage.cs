@@ -1,6 +1,8 @@
-// A set of images of which one is shown.
 using UnityEngine;
 
+/// <summary>
+/// A set of images of which one is shown.
+/// </summary>
 public class UISwitchImage : MonoBehaviour {
 
 	public Renderer[] m_images;

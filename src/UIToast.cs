@@ -1,6 +1,8 @@
-// A text message shown on screen, hidden 3 s after it is shown unless disappear is false.
 using UnityEngine;
 
+/// <summary>
+/// A text message shown on screen, hidden 3 s after it is shown unless disappear is false.
+/// </summary>
 public class UIToast : MonoBehaviour {
 
 	public TextMesh m_textMesh;

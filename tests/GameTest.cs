@@ -32,6 +32,14 @@ public abstract class GameTest : IDisposable
 	protected void Boot(string guns = "", bool marker = false, int lang = 0, bool tutorial = true)
 	{
 		if (tutorial) PlayerPrefs.SetInt("IsShownTutorial", 1);
+		// a fresh start for what the game keeps in statics, as in a new process
+		GameManager.m_isMultiplayer = false; GameManager.m_isHardwareGun = false; GameManager.m_Handler = 0;
+		MainMenuHowToPlayPage.m_isForceMode = false; MainMenuSceneController.m_target = 0; GameSceneGamePage.m_level = 0;
+		GameSceneWeaponPage.m_isEditPrimary = true; GameSceneUnlockPage.m_unlockGunIndex = 0;
+		BluetoothManager.initialized = false; BLEPlugin.initializeCount = 0; BLEPlugin.connectedGun = null;
+		AdBuddizBinding.shownCount = 0; FacebookManager.lastMessage = null; IMGPlugin.isOpen = false;
+		Application.openedURLs.Clear(); Application.quitRequested = false;
+		Input.touchCount = 0; Input.SetKey(KeyCode.Escape, false); Input.gyro.attitude = Quaternion.identity;
 		H = new Host(new HostOptions { Data = Dir, Guns = guns.Split(',', StringSplitOptions.RemoveEmptyEntries), Marker = marker, Language = lang, Seed = 7 });
 	}
 

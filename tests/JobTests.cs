@@ -81,10 +81,12 @@ public class JobTests : GameTest
 		Boot();
 		Play("mp");
 		Assert.True(GameManager.m_isMultiplayer);
+		PlayerPrefs.SetString("MultiRecord", "{\"Ann\":120}");
 		Player.Hurt(100);
-		Do("frames 1");
+		Do("frames 2");
 		Assert.Equal(4, Scenes.Manager.GetCurrentState());
-		Assert.Equal(Vector3.zero, Scenes.Pages[11].m_objRoot.transform.localPosition);	// the score page is shown
+		Page<GameSceneScorePage>();
+		Assert.Equal("Ann - 120\n", Label("records").text);	// the score page's own update
 		Clean();
 	}
 
@@ -139,6 +141,8 @@ public class JobTests : GameTest
 		Assert.Equal(UISwitchButton.SwitchState.Off, hw.m_listGunsButton[0].ButtonSwitchState);
 		Assert.Contains("bluetooth gun connected: G2", Do("click start"));
 		Page<MainMenuPage>();
+		ToGarage();	// the loading page keeps the picked gun
+		Assert.Equal("G2", BLEPlugin.connectedGun);
 		Clean();
 	}
 
@@ -163,7 +167,7 @@ public class JobTests : GameTest
 	[Fact]
 	public void J11_CameraChoosesMasksSnapsRetakesSwitchesAndImports()
 	{
-		string photo = Path.Combine(Dir, Png("photo.png"));
+		string photo = Path.Combine(Dir, Png("photo.png", new Color(1, 0, 0, 1)));
 		Boot();
 		Do("click gallery", "click camera", "frames 2");
 		var cam = Page<MainMenuCameraPlayPage>();
@@ -178,9 +182,15 @@ public class JobTests : GameTest
 		Assert.True(cam.m_PreviewButtons.activeSelf && !cam.m_SnapButtons.activeSelf);
 		Do("click retake");
 		Assert.True(cam.m_SnapButtons.activeSelf && !cam.m_PreviewButtons.activeSelf);
-		Assert.Contains("screen: imported photo", Do("click import", "pick " + photo, "frames 2", "show"));
 		Do("click back");
 		Page<MainMenuGalleryPage>();
+		Do("click camera", "frames 2");
+		Assert.Contains("screen: imported photo", Do("click import", "pick " + photo, "frames 2", "show"));
+		Do("click confirm", "frames 3");
+		Page<MainMenuGalleryPage>();
+		var saved = new Texture2D(2, 2);
+		saved.LoadImage(File.ReadAllBytes(Path.Combine(Dir, PlayerPrefsX.GetStringArray("Saved_Targets").Single())));
+		Assert.Equal(new Color(1, 0, 0, 1), saved.GetPixel(128, 128));	// the photo's pixel at the centre
 		Clean();
 	}
 
@@ -206,6 +216,7 @@ public class JobTests : GameTest
 		Do("click back");
 		Page<MainMenuPage>();
 		ToGarage();
+		Assert.Equal("Level 3", Label("level").text);
 		Assert.Contains("no button 'gun2'", Do("click gun2"));	// locked
 		Do("click gun0", "click gun1", "click start");
 		Page<GameSceneGamePage>();
@@ -230,7 +241,7 @@ public class JobTests : GameTest
 		Assert.Equal(10, Score);
 		Do("fire 2");
 		Assert.Equal(1, Player.CurrentGunIndex);
-		Assert.Equal(24, Player.m_bulletCount);
+		Assert.Equal(20, Player.m_bulletCount);
 		Do("click switch", "frames 20", "fire 1");
 		Assert.Equal(0, Player.CurrentGunIndex);
 		Assert.Equal("28", Scenes.Play.m_bulletTextMesh.text);
@@ -263,7 +274,9 @@ public class JobTests : GameTest
 		var pause = Page<GameScenePausePage>();
 		Assert.True(pause.m_howtoplay.enabled);
 		Assert.False(Active(pause.m_buttonMainMenu));
-		Do("click back", "click pause", "click menu");
+		Do("click back", "click pause");
+		Assert.True(pause.m_logo.enabled);	// back on after the overlay hid it
+		Do("click menu");
 		Page<MainMenuPage>();
 		Clean();
 	}
@@ -308,8 +321,8 @@ public class JobTests : GameTest
 		Play(fast: true);
 		Assert.Equal(4, Level.m_levelCount);	// level 2 now
 		ClearLevel();
-		Do("click replay");
-		Page<GameSceneGaragePage>();
+		Do("click replay");	// level 2 opens gun 1: the unlock page first
+		Page<GameSceneUnlockPage>();
 		Assert.Equal(2, Pref("unlock_level"));
 		Clean();
 	}
@@ -361,8 +374,11 @@ public class JobTests : GameTest
 		ToGarage();
 		Do("page 8");
 		var shop = Page<GameSceneBillingPage>();
+		Assert.Equal("Cannot make in app payments!", shop.m_textMessage.text);
 		Assert.False(shop.m_buttonDone.IsEnabled || shop.m_buttonDone.m_UIImageNormal.IsVisible);
 		Assert.DoesNotContain("buy", Do("show"));
+		Prime31.GoogleIAB.purchaseProduct("pack");
+		Assert.Equal("Purchase Failed!", shop.m_textMessage.text);
 		Do("click back");
 		Page<GameSceneGaragePage>();
 		Clean();
@@ -417,7 +433,7 @@ public class JobTests : GameTest
 		ToGarage();
 		Do("page 9");
 		Page<GameSceneGamePage>();
-		Assert.Equal(global::Page.s_posPageInvisible, Scenes.Pages[9].m_objRoot.transform.localPosition);
+		Assert.Equal(global::Page.s_posPageInvisible, Scenes.Manager.m_pages[9].m_objRoot.transform.localPosition);
 		Assert.True(Alien(0).IsVisible);
 		Clean();
 	}

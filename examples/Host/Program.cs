@@ -44,6 +44,7 @@ public class Host
 	bool m_quit;
 	string m_feed, m_gun;
 	float m_yaw;
+	readonly Texture2D m_camera;                     // the picture the camera sees
 
 	public Host(HostOptions o)
 	{
@@ -52,17 +53,9 @@ public class Host
 		Application.dataPath = o.Data;
 		if (o.Language >= 0) PlayerPrefs.SetInt("IsEnableChinese", o.Language);
 		BLEPlugin.guns = o.Guns;
-		if (o.Picture != null) Engine.ScreenPicture = LoadPicture(o.Picture);
+		m_camera = o.Picture != null ? LoadPicture(o.Picture) : Engine.ScreenPicture;
 		Scenes.Marker = o.Marker;
 		if (o.Seed >= 0) UnityEngine.Random.seed = o.Seed;
-		// a fresh start for what the game keeps in statics
-		GameManager.m_isMultiplayer = false; GameManager.m_isHardwareGun = false; GameManager.m_Handler = 0;
-		MainMenuHowToPlayPage.m_isForceMode = false; MainMenuSceneController.m_target = 0; GameSceneGamePage.m_level = 0;
-		GameSceneWeaponPage.m_isEditPrimary = true; GameSceneUnlockPage.m_unlockGunIndex = 0;
-		BluetoothManager.initialized = false; BLEPlugin.initializeCount = 0; BLEPlugin.connectedGun = null;
-		AdBuddizBinding.shownCount = 0; FacebookManager.lastMessage = null; IMGPlugin.isOpen = false;
-		Application.openedURLs.Clear(); Application.quitRequested = false;
-		Input.touchCount = 0; Input.SetKey(KeyCode.Escape, false); Input.gyro.attitude = Quaternion.identity;
 		Engine.SceneBuilder = Scenes.Build;
 		Engine.LoadScene(0);
 		Frames(5);
@@ -127,7 +120,18 @@ public class Host
 	void Say(string s) { m_out.AppendLine(s); }
 	string Flush() { string s = m_out.ToString(); m_out.Clear(); return s; }
 
-	static void Frames(int n) { for (int i = 0; i < n; i++) Engine.Step(); }
+	/// Runs n frames; the screen shows the camera plane: the imported photo while it is on it, else the camera's picture.
+	void Frames(int n)
+	{
+		for (int i = 0; i < n; i++)
+		{
+			var cam = Scenes.CurrentPage as MainMenuCameraPlayPage;
+			Texture2D shown = cam != null && cam.m_PlaneMoviePlay.renderer.material.mainTexture is Texture2D photo ? photo : m_camera;
+			Engine.ScreenPicture = shown;
+			Screen.width = shown.width; Screen.height = shown.height;
+			Engine.Step();
+		}
+	}
 
 	static readonly string[] s_sceneNames = { "loading", "main menu", "game" };
 	static string Where()
@@ -230,20 +234,11 @@ public class Host
 		if (BLEPlugin.connectedGun != m_gun) Say("bluetooth gun connected: " + (m_gun = BLEPlugin.connectedGun));
 	}
 
-	/// The picture the camera sees; the screen takes its size.
+	/// The picture the camera sees.
 	static Texture2D LoadPicture(string file)
 	{
-		var img = StbImageSharp.ImageResult.FromMemory(File.ReadAllBytes(file), StbImageSharp.ColorComponents.RedGreenBlueAlpha);
-		var t = new Texture2D(img.Width, img.Height, TextureFormat.ARGB32, false);
-		byte[] d = img.Data;
-		for (int y = 0; y < img.Height; y++)
-			for (int x = 0; x < img.Width; x++)
-			{
-				int k = ((img.Height - 1 - y) * img.Width + x) * 4;
-				t.SetPixel(x, y, new Color(d[k] / 255f, d[k + 1] / 255f, d[k + 2] / 255f, d[k + 3] / 255f));
-			}
-		t.Apply();
-		Screen.width = img.Width; Screen.height = img.Height;
+		var t = new Texture2D(2, 2);
+		t.LoadImage(File.ReadAllBytes(file));
 		return t;
 	}
 }

@@ -1,6 +1,7 @@
 // Stands in for the engine's scene files and the player's input (the host example): builds each scene's objects in code.
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Vuforia;
 
@@ -9,7 +10,6 @@ public static class Scenes
 	public static bool Marker;                        // the game scene runs in marker (AR) mode
 	public static int Index = -1;                      // the scene built last
 	public static PageManager Manager;                 // that scene's page manager
-	public static Dictionary<int, Page> Pages = new Dictionary<int, Page>();
 	public static List<Page> AllPages = new List<Page>();
 	public static Camera MainCamera;
 	public static GameSceneGamePage Play;
@@ -25,7 +25,7 @@ public static class Scenes
 
 	public static void Build(int index)
 	{
-		Index = index; Pages.Clear(); AllPages.Clear(); Play = null; Game = null; Glass = null; SkyBox = ARPlane = null;
+		Index = index; AllPages.Clear(); Play = null; Game = null; Glass = null; SkyBox = ARPlane = null;
 		s_back = new List<UIButton>(); s_start = new List<UIButton>(); s_main = new List<UIButton>();
 		MainCamera = Obj(null, "Main Camera").AddComponent<Camera>();
 		s_ui = Obj(null, "UI", 0, -10000, 0);          // pages sit well away from the shooting rays
@@ -34,19 +34,8 @@ public static class Scenes
 		if (index == 0) LoadingScene(); else if (index == 1) MainMenuScene(); else GameScene();
 	}
 
-	/// The page shown now (the game-over index holds whichever page the controller put there).
-	public static Page CurrentPage
-	{
-		get
-		{
-			if (Manager == null) return null;
-			int i = Manager.GetCurrentState();
-			if (Index == 2 && i == (int)GameSceneController.GameSceneGamePageIndex.GameOverPage)
-				i = GameManager.m_isMultiplayer ? 11 : Game.m_isVuforiaMode ? 12 : 4;
-			Page p;
-			return Pages.TryGetValue(i, out p) ? p : null;
-		}
-	}
+	/// The page the page manager started last.
+	public static Page CurrentPage => Manager == null ? null : (Page)typeof(FSMManager).GetField("m_currentState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Manager);
 
 	/// What a finger can press: the active button of that name on the current page, else one outside every page.
 	public static GameObject Clickable(string name)
@@ -145,7 +134,6 @@ public static class Scenes
 		if (index < 0) return p;
 		while (Manager.m_pages.Count <= index) Manager.m_pages.Add(null);
 		Manager.m_pages[index] = p;
-		Pages[index] = p;
 		return p;
 	}
 
@@ -175,7 +163,7 @@ public static class Scenes
 		var go = Obj(null, "AudioManager");
 		var a = go.AddComponent<AudioManager>();
 		a.m_source = go.AddComponent<AudioSource>();
-		a.m_clips = s_clips.Select(n => new AudioClip(n, 1f)).ToList();
+		a.m_clips = s_clips.Select(n => new AudioClip(n)).ToList();
 		return a;
 	}
 
@@ -357,8 +345,6 @@ public static class Scenes
 		im.m_mgrGun = imGo.AddComponent<GunManager>();
 		im.m_mgrNetwork = imGo.AddComponent<NetworkManager>();
 		var guns = im.m_mgrGun;
-		guns.m_hpMax = 100;
-		guns.m_bulletMax = new[] { 30, 24, 40, 12, 10, 15, 20, 36, 16, 8 };
 		guns.m_guns = new List<Gun>();
 		for (int i = 0; i < 10; i++) guns.m_guns.Add(NewGun(i));
 
@@ -440,7 +426,6 @@ public static class Scenes
 		lang.howtoplay_button_off = Img(pause.m_buttonHowToPlay); lang.howtoplay_button_on = On(pause.m_buttonHowToPlay);
 
 		var over = ctl.m_pageGameOver = NewPage<GameSceneGameOverPage>(-1); r = over.m_objRoot;
-		Pages[4] = over;
 		over.m_panel = Renderer(r, "panel"); over.m_blackOverlay = Renderer(r, "overlay");
 		over.m_buttonMenu = Button(r, "menu", s_main); over.m_buttonReplay = Button(r, "replay"); over.m_buttonFB = Button(r, "share");
 		over.m_textMeshGameOver = lang.text_GameOver = Label(r, "title", "Game over");
@@ -499,13 +484,11 @@ public static class Scenes
 		camPage.m_buttonCamera = Button(r, "snap"); camPage.m_buttonBack = Button(r, "back", s_back);
 
 		var score = ctl.m_pageScore = NewPage<GameSceneScorePage>(-1); r = score.m_objRoot;
-		Pages[11] = score;
 		lang.text_ScoreRecord = Label(r, "title", "Score record");
 		score.m_textMeshRecords = Label(r, "records", "");
 		score.m_buttonDone = Button(r, "done");
 
 		var arOver = ctl.m_pageARGameOver = NewPage<GameSceneARGameOverPage>(-1); r = arOver.m_objRoot;
-		Pages[12] = arOver;
 		arOver.m_panel = Renderer(r, "panel"); arOver.m_blackOverlay = Renderer(r, "overlay");
 		arOver.m_textMeshGameOver1 = lang.text_GameOver01 = Label(r, "title1", "Game", false);
 		arOver.m_textMeshGameOver2 = lang.text_GameOver02 = Label(r, "title2", "over", false);

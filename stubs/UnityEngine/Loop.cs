@@ -24,7 +24,6 @@ namespace UnityEngine {
 			}
 			s_objects.Clear(); s_awakes.Clear(); s_destroys.Clear(); s_coroutines.Clear();
 			s_level = -1;
-			Application.loadedLevel = index;
 			SceneBuilder?.Invoke(index);
 			Wake(s_awakes);
 		}

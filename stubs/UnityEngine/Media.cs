@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: particles, animation and sound that only keep time, file-only WWW, a webcam without pictures.
+// Stand-in for the Unity engine: particles and animation that only keep time, silent sound, file-only WWW, a webcam without pictures.
 using System.IO;
 
 namespace UnityEngine {
@@ -23,27 +23,20 @@ namespace UnityEngine {
 	}
 
 	public sealed class AudioClip : Object {
-		public float length;
-		public AudioClip(string name, float length) { m_name = name; this.length = length; }
+		public AudioClip(string name) { m_name = name; }
 	}
 
 	public sealed class AudioSource : Behaviour {
-		public AudioClip clip;
-		float m_end = float.NegativeInfinity;
-
-		public bool isPlaying => Time.time < m_end;
-		public void Play() => m_end = clip is null ? m_end : Time.time + clip.length;
-		public void PlayOneShot(AudioClip clip) => m_end = Mathf.Max(m_end, Time.time + clip.length);
-		public void Stop() => m_end = float.NegativeInfinity;
+		public void PlayOneShot(AudioClip clip) {}
+		public void Stop() {}
 	}
 
 	// Reads file:// URLs at once; there is no network.
 	public sealed class WWW {
-		public readonly string url, error;
+		public readonly string error;
 		public readonly Texture2D texture;
 
 		public WWW(string url) {
-			this.url = url;
 			string path = url.StartsWith("file://") ? url.Substring(7) : null;
 			if (path is null) error = "no network in the stand-in";
 			else if (!File.Exists(path)) error = "Couldn't open file " + path;

@@ -25,7 +25,6 @@ namespace UnityEngine {
 		public static void Destroy(Object obj) => Destroy(obj, 0);
 		public static void Destroy(Object obj, float t) => Engine.s_destroys.Add((obj, Time.time + t));
 
-		public static Object Instantiate(Object original) => Clone(original, false, default, default);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, true, position, rotation);
 
 		// A copy as Unity's serializer makes it: engine state and the scripts' serialized fields are copied, references
@@ -83,10 +82,7 @@ namespace UnityEngine {
 				foreach (object e in l) n.Add(CopyValue(e, map));
 				return n;
 			}
-			if (v == null || v is string || v.GetType().IsValueType) return v;
-			object c = Activator.CreateInstance(v.GetType(), true);
-			CopyFields(v, c, map);
-			return c;
+			return v;
 		}
 	}
 
@@ -96,7 +92,6 @@ namespace UnityEngine {
 		internal bool m_activeSelf = true;
 		[NonSerialized] internal bool m_asset;
 
-		public GameObject() : this("New Game Object") {}
 		public GameObject(string name) {
 			m_name = name;
 			m_transform = AddComponent<Transform>();
@@ -185,7 +180,6 @@ namespace UnityEngine {
 		public Vector3 lossyScale => m_parent is null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale);
 		public Vector3 forward => rotation * Vector3.forward;
 		public Vector3 right => rotation * Vector3.right;
-		public Vector3 up => rotation * Vector3.up;
 
 		public Vector3 TransformPoint(Vector3 p) {
 			p = m_localPosition + m_localRotation * Vector3.Scale(m_localScale, p);

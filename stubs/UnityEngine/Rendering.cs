@@ -49,13 +49,11 @@ namespace UnityEngine {
 		[NonSerialized] internal bool m_ownMaterial;
 
 		public bool enabled { get => m_enabled; set => m_enabled = value; }
-		public Material sharedMaterial { get => m_material; set { m_material = value; m_ownMaterial = false; } }
 		public Material material {
 			get {
 				if (!m_ownMaterial) { m_material = m_material is null ? new Material() : new Material(m_material); m_ownMaterial = true; }
 				return m_material;
 			}
-			set => sharedMaterial = value;
 		}
 	}
 
@@ -143,14 +141,12 @@ namespace UnityEngine {
 	}
 
 	public sealed class BoxCollider : Collider {
-		public Vector3 center, size = Vector3.one;
+		public Vector3 size = Vector3.one;
 	}
 
 	public struct RaycastHit {
 		public Collider collider;
-		public Vector3 point;
 		public float distance;
-		public Transform transform => collider.transform;
 	}
 
 	// Casts against the enabled BoxColliders of active objects as axis-aligned boxes.
@@ -166,7 +162,7 @@ namespace UnityEngine {
 				if (!go.activeInHierarchy) continue;
 				foreach (Component c in go.m_components) {
 					if (c is not BoxCollider b || !b.enabled) continue;
-					Vector3 s = go.transform.lossyScale, mid = go.transform.position + b.center;
+					Vector3 s = go.transform.lossyScale, mid = go.transform.position;
 					Vector3 half = new Vector3(Math.Abs(b.size.x * s.x), Math.Abs(b.size.y * s.y), Math.Abs(b.size.z * s.z)) / 2 + Vector3.one * radius;
 					float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
 					for (int i = 0; i < 3; i++) {
@@ -178,7 +174,7 @@ namespace UnityEngine {
 					}
 					if (enter <= exit && (radius > 0 ? exit >= 0 : enter >= 0) && enter <= distance) {
 						float t = Math.Max(enter, 0);
-						hits.Add(new RaycastHit { collider = b, distance = t, point = ray.GetPoint(t) });
+						hits.Add(new RaycastHit { collider = b, distance = t });
 					}
 				}
 			}

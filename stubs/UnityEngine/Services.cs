@@ -21,7 +21,6 @@ namespace UnityEngine {
 			get => s_persistentDataPath ?? (persistentDataPath = Path.Combine(AppContext.BaseDirectory, "PersistentData"));
 			set { Directory.CreateDirectory(value); s_persistentDataPath = value; }
 		}
-		public static int loadedLevel { get; internal set; }
 
 		public static void LoadLevel(int index) => Engine.s_level = index;
 		public static void CaptureScreenshot(string filename) => File.WriteAllBytes(Path.Combine(persistentDataPath, filename), Engine.ScreenPicture.EncodeToPNG());
