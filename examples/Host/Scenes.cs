@@ -35,7 +35,8 @@ public static class Scenes
 	}
 
 	/// The page the page manager started last.
-	public static Page CurrentPage => Manager == null ? null : (Page)typeof(FSMManager).GetField("m_currentState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Manager);
+	public static Page CurrentPage => Manager == null ? null : (Page)s_currentState.GetValue(Manager);
+	static readonly FieldInfo s_currentState = typeof(FSMManager).GetField("m_currentState", BindingFlags.NonPublic | BindingFlags.Instance);
 
 	/// What a finger can press: the active button of that name on the current page, else one outside every page.
 	public static GameObject Clickable(string name)
