@@ -40,7 +40,7 @@ public class Bullet : MonoBehaviour {
 	}
 
 	protected virtual void UpdateState() {
-		if(m_sprite.frameIndex == m_hitFrame) {
+		if(m_sprite.frameIndex == m_hitFrame && m_isHit) {
 
 			if(m_isHit) {
 				// The hit is sent once, at m_hitFrame, as a ray through the screen centre.
@@ -59,8 +59,6 @@ public class Bullet : MonoBehaviour {
 
 				m_afterEffect.Stop();
 				m_afterEffect.Play();
-				// This branch runs every frame while the hit frame is shown, so the effect
-				// restarts and Destroy is requested again.
 				Destroy(gameObject, 0.2f);
 			}
 			else {

@@ -205,9 +205,9 @@ public class Enemy01 : MonoBehaviour {
 			int angle = 0;
 
 			if(m_profile.Enable360Degree) {
-				// With 360 degrees enabled, picks a quadrant from 0 to 2 plus 0-89 degrees.
+				// With 360 degrees enabled, picks a quadrant from 0 to 3 plus 0-89 degrees.
 				// Otherwise the angle stays in 0-89.
-				angle = Random.Range(0, 3) * 90 + Random.Range(0, 90);
+				angle = Random.Range(0, 4) * 90 + Random.Range(0, 90);
 			}
 			else {
 				angle = Random.Range(0, 1) * 90 + Random.Range(0, 90);

@@ -14,6 +14,9 @@ public class Enemy01FSMDieState : FSMState {
 
 	public override void StartState() {
 		base.StartState();
+		m_isTotallyDead = false;
+		m_isCalledDead = false;
+		m_speed = Vector3.zero;
 
 		m_particleSystem.enableEmission = true;
 		m_particleSystem.Emit(5);
@@ -24,7 +27,7 @@ public class Enemy01FSMDieState : FSMState {
 	public override void UpdateState() {
 		base.UpdateState();
 
-		// The dead event fires only once, on the first update.
+		// The dead event fires once a death, on the first update.
 		if(!m_isCalledDead) {
 			m_isCalledDead = true;
 			m_enemy.SendDeadHandler();

@@ -55,6 +55,7 @@ public class GameSceneCameraPage : Page
 	{
 		if( aButton == m_buttonCamera )
 		{
+			while (System.IO.File.Exists(path + "/screenshot" + num + ".png")) num++;
 			Application.CaptureScreenshot("screenshot"+num+".png");
             num++;
 		}

@@ -194,8 +194,9 @@ public class GameSceneClearPage : Page
 		{
             InstanceManager.GetInstance().m_mgrAudio.PlayAudio("button_down");
 
-			proceedToNextLevel();
-			if (!m_shouldProceedToUnlockPage)
+			if (m_shouldProceedToUnlockPage)
+				proceedToNextLevel();
+			else
 				SceneUtils.GetInstance().ChangeSceneWithoutLoading( SceneState.Replay );
 		}
 		if( aButton == m_buttonMainMenu )

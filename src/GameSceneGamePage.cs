@@ -186,7 +186,7 @@ public class GameSceneGamePage : Page
 			m_mgrPage.ChangeState(PageState.GAME_OVER);
         }
         
-		if (IsGameWin())
+		else if (IsGameWin())
 		{
 			m_mgrPage.ChangeState(PageState.CLEAR);
 		}
@@ -217,6 +217,11 @@ public class GameSceneGamePage : Page
 		m_radar.Enabled						=	false;
 	}
 	
+	void OnDestroy()
+	{
+		BLEManager.firedEvent -= firedEvent;
+	}
+
 	void firedEvent(int gunValue)
 	{	
 		if (IsGameWin() || IsGameOver())

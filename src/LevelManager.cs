@@ -24,7 +24,7 @@ public class LevelManager : MonoBehaviour {
 	private bool m_isStarted;
 	private bool m_isPaused;
 
-	// One more enemy each level, capped by the pool: an Enemy01 sends its dead event only once, so none is reused.
+	// One more enemy each level, capped by the pool; none is reused within a wave.
 	public void StartWave(int aLevel) {
 		m_waiting.Clear();
 		m_waitingTime.Clear();

@@ -131,6 +131,7 @@ public class MainMenuCameraPlayPage : Page {
         }
         if (aButton == this.m_buttonImport) {
             m_webcamTexture.Stop();
+            IMGManager.selectedEvent -= imageSelected;
             IMGManager.selectedEvent += imageSelected;
             IMGPlugin.open();
 
@@ -228,6 +229,7 @@ public class MainMenuCameraPlayPage : Page {
         // through the coroutine.
         if (File.Exists(url))
         {            
+            m_importTexture = null;
             StartCoroutine(getTexture2d(url));
             import = true;
         }
@@ -246,6 +248,7 @@ public class MainMenuCameraPlayPage : Page {
         if (www.error != null)
         {
             Debug.Log("Load Photo Failed: " + www.error);
+            import = false;
         }
         
         m_importTexture = www.texture;
@@ -280,6 +283,8 @@ public class MainMenuCameraPlayPage : Page {
         // The file name is the MD5 of the PNG, so identical captures map to the same file.
         string filename = SaveCustomTexture(texture);
         m_profile.addTarget(filename);
+        Destroy(background);
+        Destroy(texture);
 
         m_webcamTexture.Stop();
         StopCoroutine(PlayCamera());

@@ -34,10 +34,10 @@ public class MainMenuGalleryPage : Page {
         m_objRoot.transform.localPosition = s_posPageVisible;
 
         Debug.Log("== Gallery Start load Custom Texture ==");
-        StopCoroutine(LoadCustomTexture());
+        StopCoroutine("LoadCustomTexture");
         // Reloads from disk every time the page opens, because the camera page may have added a
         // target.
-        StartCoroutine(LoadCustomTexture());
+        StartCoroutine("LoadCustomTexture");
     }
 
     public override void UpdateState() {
@@ -83,8 +83,8 @@ public class MainMenuGalleryPage : Page {
             }
 
             Debug.Log("== Gallery reload Custom Texture ==");
-            StopCoroutine(LoadCustomTexture());
-            StartCoroutine(LoadCustomTexture());
+            StopCoroutine("LoadCustomTexture");
+            StartCoroutine("LoadCustomTexture");
         }
     }
 
@@ -124,11 +124,13 @@ public class MainMenuGalleryPage : Page {
                 Debug.Log("Make www error: " + www.error);
             }
 
-            // A texture that fails to load is not shown, but its entry stays in the profile.
+            // A texture that fails to load shows as the empty texture, and its entry stays in the profile,
+            // so slot i still holds SavedTargets[i].
             if (www.texture != null) {
                 mTargetTexture.Add(www.texture);
             } else {
                 Debug.Log("Damn, File exist but texture is null!!!!");
+                mTargetTexture.Add(empty);
             }
         }
    }

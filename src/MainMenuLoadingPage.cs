@@ -34,11 +34,11 @@ public class MainMenuLoadingPage : Page {
 		}
 
         AdBuddizBinding.ShowAd();
+        StartCoroutine("startGame");
     }
 
     public override void UpdateState() {
         base.UpdateState();
-        StartCoroutine("startGame");
     }
 
     public override void EndState() {

@@ -119,6 +119,7 @@ public class MainMenuPage : Page {
 		if (Application.HasUserAuthorization(UserAuthorization.WebCam))
 		{
             WebCamDevice[] devices = WebCamTexture.devices;
+            if (devices.Length == 0) yield break;
             // Always opens the first device, unlike the camera page's switch.
             string deviceName = devices[0].name;
 

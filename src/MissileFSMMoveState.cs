@@ -52,15 +52,14 @@ public class MissileFSMMoveState : FSMState {
 		bool blx = (Random.Range(0, 10) <= 5) ? true : false;
 		bool bly = (Random.Range(0, 10) <= 5) ? true : false;
 
-		// The sideways range runs from min*10 to (max-min)*10. Example: 5 and 10 give 50 to 50.
-		float speedDifference = m_enemy.m_tuning.m_maxSpeed - m_enemy.m_tuning.m_minSpeed;
+		// The sideways range runs from min*10 to max*10. Example: 5 and 10 give 50 to 100.
 
 		Vector3 result = Vector3.zero;
 		if(blx) {
-			result.x = -(Random.Range(m_enemy.m_tuning.m_minSpeed * 10, speedDifference * 10));
+			result.x = -(Random.Range(m_enemy.m_tuning.m_minSpeed * 10, m_enemy.m_tuning.m_maxSpeed * 10));
 		}
 		else {
-			result.x = Random.Range(m_enemy.m_tuning.m_minSpeed * 10, speedDifference * 10);
+			result.x = Random.Range(m_enemy.m_tuning.m_minSpeed * 10, m_enemy.m_tuning.m_maxSpeed * 10);
 		}
 
 		// Vertical drift is used only outside Vuforia mode.

@@ -98,10 +98,10 @@ public class PlayerPrefsLanguage : MonoBehaviour {
 			languageEnglish();
 		}
 
-		// The int overload of Random.Range excludes its upper bound, so index is 0 to 6. It is
+		// The int overload of Random.Range excludes its upper bound, so index is 0 to 7. It is
 		// drawn once here and kept, so the same "get ready" pair stays on screen every frame while
 		// gettext runs again in Update.
-		index = UnityEngine.Random.Range(0, 7);
+		index = UnityEngine.Random.Range(0, 8);
 		gettext();
 	}
 

@@ -16,6 +16,8 @@ public class SPGunItemFSMDieState : FSMState {
 
 	public override void StartState() {
 		base.StartState();
+		m_isTotallyDead = false;
+		m_isCalledChangeState = false;
 
 
 		m_animation.Play("idle");

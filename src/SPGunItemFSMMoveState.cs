@@ -77,18 +77,16 @@ public class SPGunItemFSMMoveState : FSMState {
 		// Range(0, 10) on ints yields 0 to 9, so six of ten values go left, a slight bias.
 		bool bLeft = Random.Range(0, 10) <= 5;
 		bool bUp = Random.Range(0, 10) <= 5;
-		float range = m_enemy.m_tuning.m_maxSpeed - m_enemy.m_tuning.m_minSpeed;
 		Vector3 newSpeed = Vector3.zero;
 		
 		if (bLeft)
 		{
-			// With default tuning (min 5, max 10) this is Random.Range(50, 50), always magnitude
-			// 50.
-			newSpeed.x = -Random.Range(m_enemy.m_tuning.m_minSpeed * 10, range * 10);
+			// With default tuning (min 5, max 10) this is Random.Range(50, 100).
+			newSpeed.x = -Random.Range(m_enemy.m_tuning.m_minSpeed * 10, m_enemy.m_tuning.m_maxSpeed * 10);
 		}
 		else
 		{
-			newSpeed.x = Random.Range(m_enemy.m_tuning.m_minSpeed * 10, range * 10);
+			newSpeed.x = Random.Range(m_enemy.m_tuning.m_minSpeed * 10, m_enemy.m_tuning.m_maxSpeed * 10);
 		}
 
 		

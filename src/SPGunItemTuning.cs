@@ -14,8 +14,5 @@ public class SPGunItemTuning  {
 	public int m_scoreDead = 10;
 	public float m_forwardSpeed = 50.0f;
 	public float m_minSpeed = 5.0f;
-	/// <summary>
-	/// GetRandomSpeed uses max minus min as the upper bound, not max itself.
-	/// </summary>
 	public float m_maxSpeed = 10.0f;
 }

@@ -20,7 +20,7 @@ public abstract class GameTest : IDisposable
 		Application.persistentDataPath = Dir;	// prefs a test stores before Boot are the earlier run's
 		Engine.ScreenPicture = s_screen;
 		Screen.orientation = ScreenOrientation.AutoRotation;
-		// The plug-ins' events still hold the handlers of earlier tests' pages (pages never unsubscribe); an app start has none.
+		// The plug-ins' events still hold the handlers of earlier tests' pages (most pages never unsubscribe); an app start has none.
 		foreach (Type t in new[] { typeof(BLEManager), typeof(IMGManager), typeof(Prime31.GoogleIABManager) })
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
 				if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);

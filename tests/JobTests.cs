@@ -1,6 +1,8 @@
 // One test per job of JOBS.md, played through the host as a player would.
+using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -149,16 +151,19 @@ public class JobTests : GameTest
 	[Fact]
 	public void J10_GalleryShowsSavedTargetsAndDeletesTheSelected()
 	{
-		string[] names = { Png("a"), Png("b"), Png("c") };
+		File.WriteAllText(Path.Combine(Dir, "x"), "not a picture");
+		string[] names = { "x", Png("a"), Png("b"), Png("c") };
 		PlayerPrefsX.SetStringArray("Saved_Targets", names);
 		Boot();
-		Assert.Contains("saved targets shown: 3", Do("click gallery", "frames 4", "show"));
+		// Delete with nothing selected while the first load runs: that load stops, nothing is shown twice
+		Assert.Contains("saved targets shown: 4", Do("click gallery", "click delete", "frames 5", "show"));
 		var gal = Page<MainMenuGalleryPage>();
-		Assert.True(gal.m_buttonList[2].enabled);
-		Assert.False(gal.m_buttonList[3].enabled);
-		Do("click target1", "click delete", "frames 4");
-		Assert.Equal(new[] { "a", "c" }, PlayerPrefsX.GetStringArray("Saved_Targets"));
-		Assert.Equal(2, gal.mTargetTexture.Count);
+		Assert.True(gal.m_buttonList[3].enabled);
+		Assert.False(gal.m_buttonList[4].enabled);
+		int b = gal.mTargetTexture.FindIndex(t => t.name == "b");	// x, unreadable, keeps its slot
+		Do("click target" + b, "click delete", "frames 5");
+		Assert.Equal(new[] { "x", "a", "c" }, PlayerPrefsX.GetStringArray("Saved_Targets"));
+		Assert.Equal(3, gal.mTargetTexture.Count);
 		Do("click camera");
 		Page<MainMenuCameraPlayPage>();
 		Clean();
@@ -278,6 +283,9 @@ public class JobTests : GameTest
 		Assert.True(pause.m_logo.enabled);	// back on after the overlay hid it
 		Do("click menu");
 		Page<MainMenuPage>();
+		Play();
+		var fired = (Delegate)typeof(BLEManager).GetField("firedEvent", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+		Assert.Single(fired.GetInvocationList());	// the left game's page no longer hears the trigger
 		Clean();
 	}
 

@@ -29,6 +29,12 @@ public class RuleTests : GameTest
 		Assert.Equal((0f, 80, S.Die), (e.HP, Score, State(e)));
 		Do("frames 40");
 		Assert.False(e.IsVisible);
+		int dead = 0;
+		e.OnEnemyDeadHandler += _ => dead++;
+		e.StartMove();	// back from the pool, it dies again: fades, is hidden and tells so again
+		e.Hurt(20);
+		Do("frames 40");
+		Assert.Equal((1, false), (dead, e.IsVisible));
 		Clean();
 	}
 
@@ -108,6 +114,13 @@ public class RuleTests : GameTest
 		Assert.False(item.IsVisible);
 		Assert.Equal(shoot, Player.m_isHitSPGunItem);
 		Assert.Equal(shoot, Scenes.Play.m_gotHiddenObjectRenderer.enabled);
+		int dead = 0;
+		item.OnEnemyDeadHandler += _ => dead++;
+		Do("frames 30");
+		item.StartMove();	// back from the pool, it dies again
+		item.Hurt(1);
+		Do("frames 2");
+		Assert.Equal((1, false), (dead, item.IsVisible));
 		Clean();
 	}
 

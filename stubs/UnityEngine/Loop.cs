@@ -18,6 +18,7 @@ namespace UnityEngine {
 		public static List<GameObject> SceneObjects => s_objects;
 
 		public static void LoadScene(int index) {
+			foreach (GameObject go in s_objects.ToArray()) Destroying(go);
 			foreach (GameObject go in s_objects) {
 				go.m_destroyed = true;
 				foreach (Component c in go.m_components) c.m_destroyed = true;
@@ -99,12 +100,18 @@ namespace UnityEngine {
 			if (c.m_wait is WaitForSeconds s) c.m_until = Time.time + s.m_seconds;
 		}
 
+		// OnDestroy goes to the awoken behaviours of an object that is about to go.
+		static void Destroying(GameObject go) {
+			foreach (Component c in go.m_components.ToArray()) if (c is MonoBehaviour b && b.m_awoken) Send(b, "OnDestroy");
+		}
+
 		internal static void KillCoroutines() {
 			foreach (Coroutine c in s_coroutines) if (c.m_owner.m_destroyed || !c.m_owner.gameObject.activeInHierarchy) c.m_done = true;
 		}
 
 		static void DestroyNow(Object o) {
 			if (o is null || o.m_destroyed) return;
+			if (o is GameObject g) Destroying(g); else if (o is MonoBehaviour m && m.m_awoken) Send(m, "OnDestroy");
 			o.m_destroyed = true;
 			if (o is GameObject go) {
 				foreach (Transform c in go.transform.m_children.ToArray()) DestroyNow(c.gameObject);
