@@ -222,6 +222,10 @@ public class MainMenuCameraPlayPage : Page {
     }
 
 
+    void OnDestroy() {
+        IMGManager.selectedEvent -= imageSelected;
+    }
+
     private void imageSelected(string url)
     {
         Debug.Log("Load Photo from : " + url);
