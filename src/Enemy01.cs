@@ -216,8 +216,8 @@ public class Enemy01 : MonoBehaviour {
 			Vector3 newPosition = farPlane;
 			// Places the enemy on an ellipse scaled by farPlane. Example: 90 degrees gives (800,
 			// 0, ~0).
-			newPosition.x = Mathf.Sin(0.017453292f*angle) * newPosition.x;
-			newPosition.z = Mathf.Cos(0.017453292f*angle) * newPosition.z;
+			newPosition.x = Mathf.Sin(Mathf.Deg2Rad*angle) * newPosition.x;
+			newPosition.z = Mathf.Cos(Mathf.Deg2Rad*angle) * newPosition.z;
 			
 			SetPosition(newPosition);
 		}

@@ -51,7 +51,7 @@ public class GameSceneARGameOverPage : Page {
 	
 	public void OnButtonClicked( UIButton aButton ) {
 		if( aButton == m_buttonDone ) {
-			MainMenuSceneController.m_target = 6;
+			MainMenuSceneController.m_target = (int)MainMenuSceneController.MainMenuScenePageIndex.SelectTargetsPage;
 			SceneUtils.GetInstance().ChangeSceneWithoutLoading((int)SceneController.SceneIndex.MAINMENU_SCENE);
 		}
 		else if( aButton == m_buttonFB ) {

@@ -49,7 +49,7 @@ public class MainMenuLoadingPage : Page {
     IEnumerator startGame()
     {
         yield return new WaitForSeconds(2.0f);
-        SceneUtils.GetInstance().ChangeSceneWithoutLoading(2);
+        SceneUtils.GetInstance().ChangeSceneWithoutLoading((int)SceneController.SceneIndex.GAME_SCENE);
     }
 
 }

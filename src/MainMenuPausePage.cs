@@ -80,23 +80,23 @@ public class MainMenuPausePage : Page
         if (aButton == m_buttonBack) {
             // play button sound
             m_AudioManager.PlayAudio ("button_down");
-            // The toggles reach the profile only here, before changing to state 0. Leaving through
-            // the other buttons keeps the profile's earlier values.
+            // The toggles reach the profile only here, before returning to the main menu page.
+            // Leaving through the other buttons keeps the profile's earlier values.
             RefreshSpaceView();
             Refresh360Degree();
             // prepare for state changes
-            m_mgrPage.ChangeState (0);
+            m_mgrPage.ChangeState ((int)MainMenuSceneController.MainMenuScenePageIndex.MainMenuPage);
         } else if (aButton == m_buttonAboutus) {
             // play button sound
             m_AudioManager.PlayAudio ("button_down");
-            m_mgrPage.ChangeState (4);
+            m_mgrPage.ChangeState ((int)MainMenuSceneController.MainMenuScenePageIndex.AboutUs);
         } else if (aButton == m_buttonTheGun) {
             // play button sound
             m_AudioManager.PlayAudio ("button_down");
-            m_mgrPage.ChangeState (5);
+            m_mgrPage.ChangeState ((int)MainMenuSceneController.MainMenuScenePageIndex.TheGun);
         } else if (aButton == m_buttonHardWare) {
             m_AudioManager.PlayAudio ("button_down");
-            m_mgrPage.ChangeState (7);
+            m_mgrPage.ChangeState ((int)MainMenuSceneController.MainMenuScenePageIndex.HardwarePage);
         }
     }
     /// <summary>
