@@ -28,7 +28,6 @@ public class Bullet : MonoBehaviour {
 
 		// Scales both X and Y by the height ratio to a 640 pixel reference, which keeps the
 		// aspect.
-		float screenwidth = (Screen.width/960f);
 		float screenheight = (Screen.height/640f);
 
 		m_originalPosition = transform.localPosition;

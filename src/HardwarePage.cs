@@ -28,11 +28,11 @@ public class HardwarePage : Page {
 		// All names and switches start hidden and disabled; StartState enables only as many as
 		// guns found.
 		for( int i = 0 ; i < m_listGunsName.Count ; i++) {
-			TextMesh name = m_listGunsName[i] as TextMesh;
+			TextMesh name = m_listGunsName[i];
 			name.renderer.enabled = false;
 		}
 		for( int i = 0 ; i < m_listGunsButton.Count ; i ++) {
-			UISwitchButton button = m_listGunsButton[i] as UISwitchButton;
+			UISwitchButton button = m_listGunsButton[i];
 			button.OnUIButttonClickedHandler += OnButtonClicked;
 			button.ButtonSwitchState = UISwitchButton.SwitchState.Off;
 			button.m_UIImageNormal.IsVisible = false;
@@ -48,7 +48,7 @@ public class HardwarePage : Page {
 		// Both lists need at least min(guns.Length, 5) entries. Names longer than 18 characters
 		// are cut, so a 25-character name keeps 18.
 		for(int i = 0 ; i < guns.Length && i < MAX_GUN ; i++) {
-			string name = guns[i] as string;
+			string name = guns[i];
 			if(name.Length > 18) {
 				name = name.Substring(0, 18);
 			}
@@ -64,7 +64,7 @@ public class HardwarePage : Page {
 		// On every update, only the switch whose name equals target is On. Two guns with the same
 		// name would both show On.
 		for(int i = 0 ;i < guns.Length && i < MAX_GUN ; i++) {
-			string name = guns[i] as string;
+			string name = guns[i];
 			if(target.Equals(name)) {
 				m_listGunsButton[i].ButtonSwitchState = UISwitchButton.SwitchState.On;
 			} else {
@@ -98,7 +98,7 @@ public class HardwarePage : Page {
 		else {
 			// A switch maps to a gun by its position in the list.
 			for(int i = 0 ; i < guns.Length && i < MAX_GUN ; i++) {
-				UISwitchButton but = m_listGunsButton[i] as UISwitchButton;
+				UISwitchButton but = m_listGunsButton[i];
 				if(aButton == but) {
 					target = guns[i];
 				}

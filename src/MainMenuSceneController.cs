@@ -21,7 +21,7 @@ public class MainMenuSceneController : SceneController {
     public static int m_target = 0;
 
     void Start () {
-		m_mgrPage.ChangeState((int)m_target);
+		m_mgrPage.ChangeState(m_target);
 		m_target = 0;
 
 		// Locked to landscape-left, with every autorotation off, so the camera planes keep one
