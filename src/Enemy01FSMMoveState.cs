@@ -43,18 +43,18 @@ public class Enemy01FSMMoveState : FSMState {
 
 	private Vector3 GetRandomSpeed() {
 		// Integer Range excludes 10, so left is picked 6 of 10 times and backward 4 of 10.
-		bool blx = (Random.Range(0, 10) <= 5) ? true : false;
-		bool blz = (Random.Range(0, 10) <= 3) ? true : false;
+		bool bLeft = Random.Range(0, 10) <= 5;
+		bool bBackward = Random.Range(0, 10) <= 3;
 
 		Vector3 result = Vector3.zero;
-		if(blx) {
+		if(bLeft) {
 			result.x = -(Random.Range(m_enemy.m_tuning.m_minSpeed, m_enemy.m_tuning.m_maxSpeed));
 		}
 		else {
 			result.x = Random.Range(m_enemy.m_tuning.m_minSpeed, m_enemy.m_tuning.m_maxSpeed);
 		}
 
-		if(blz) {
+		if(bBackward) {
 			result.z = -Random.Range(0, m_enemy.m_tuning.m_forwardSpeed);
 		}
 		else {

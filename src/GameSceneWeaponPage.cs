@@ -128,8 +128,7 @@ public class GameSceneWeaponPage : Page {
 
 			InstanceManager.GetInstance().m_mgrAudio.PlayAudio("button_down");
 			// A locked gun can't be equipped, so the click is ignored.
-			bool temp = InstanceManager.GetInstance().m_mgrGun.m_gunsUnlockState[m_selectedGun];
-			if(!temp)
+			if(!InstanceManager.GetInstance().m_mgrGun.m_gunsUnlockState[m_selectedGun])
 			{
 				return;
 			}
@@ -174,22 +173,22 @@ public class GameSceneWeaponPage : Page {
 	private void nextAvailableGun()
 	{
 		bool state = false;
-		int temp = m_selectedGun;
+		int gunIndex = m_selectedGun;
 		// The loop always exits after one step, so every index 0 to 9 is reachable, locked or not;
 		// 9 wraps to 0.
 		while(!state)
 		{
-		  temp++;
-		  if(temp >= 10)
+		  gunIndex++;
+		  if(gunIndex >= 10)
 		  {
-			 temp = 0;
+			 gunIndex = 0;
 		  }
 		  {
 			state = true;
 		  }
 		}
 		
-		m_selectedGun = temp;
+		m_selectedGun = gunIndex;
 		refreshState();
 	}
 	
@@ -197,21 +196,21 @@ public class GameSceneWeaponPage : Page {
 	private void previousAvailableGun()
 	{
 		bool state = false;
-		int temp = m_selectedGun;
+		int gunIndex = m_selectedGun;
 		while(!state)
 		{
 		  // Steps back one index, and 0 wraps to 9.
-		  temp--;
-		  if(temp < 0)
+		  gunIndex--;
+		  if(gunIndex < 0)
 		  {
-			 temp = 9;
+			 gunIndex = 9;
 		  }
 		  {
 			state = true;
 		  }
 		}
 		
-		m_selectedGun = temp;
+		m_selectedGun = gunIndex;
 		refreshState();
 	}
 	

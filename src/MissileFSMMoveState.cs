@@ -49,13 +49,13 @@ public class MissileFSMMoveState : FSMState {
 	}
 	
 	private Vector3 GetRandomSpeed() {
-		bool blx = (Random.Range(0, 10) <= 5) ? true : false;
-		bool bly = (Random.Range(0, 10) <= 5) ? true : false;
+		bool bLeft = Random.Range(0, 10) <= 5;
+		bool bDown = Random.Range(0, 10) <= 5;
 
 		// The sideways range runs from min*10 to max*10. Example: 5 and 10 give 50 to 100.
 
 		Vector3 result = Vector3.zero;
-		if(blx) {
+		if(bLeft) {
 			result.x = -(Random.Range(m_enemy.m_tuning.m_minSpeed * 10, m_enemy.m_tuning.m_maxSpeed * 10));
 		}
 		else {
@@ -66,7 +66,7 @@ public class MissileFSMMoveState : FSMState {
 		if(!GameManager.GetInstance().m_isVuforiaMode) {
 			result.y = Random.Range(10, 20);
 
-			if(bly) {
+			if(bDown) {
 				result.y = -result.y;
 			}
 		}
