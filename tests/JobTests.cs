@@ -1,4 +1,4 @@
-// One test per job of JOBS.md, played through the host as a player would.
+// One test per job the game does, played through the host as a player would.
 using System;
 using System.IO;
 using System.Linq;
@@ -9,7 +9,7 @@ using Xunit;
 public class JobTests : GameTest
 {
 	[Fact]
-	public void J01_StartLocksLandscapeAndGoesOnToTheMainMenu()
+	public void StartLocksLandscapeAndGoesOnToTheMainMenu()
 	{
 		Boot();
 		Assert.Contains("scene 1 (main menu), page MainMenuPage", H.Opening);
@@ -20,7 +20,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J02_MainMenuShowsTheFeedAndButtonsInitialisesBluetoothOnceAndEscapeQuits()
+	public void MainMenuShowsTheFeedAndButtonsInitialisesBluetoothOnceAndEscapeQuits()
 	{
 		Boot();
 		var feed = Page<MainMenuPage>().m_PlaneMoviePlay_bg.renderer.material.mainTexture as WebCamTexture;
@@ -35,7 +35,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J03_FirstRunForcesTheTutorialThenGoesStraightToTargets()
+	public void FirstRunForcesTheTutorialThenGoesStraightToTargets()
 	{
 		Boot(tutorial: false);
 		Do("click sp");
@@ -62,7 +62,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J04_AMarkerConnectsTheFirstGunShowsAnAdAndLoadsTheGameAfterTwoSeconds()
+	public void AMarkerConnectsTheFirstGunShowsAnAdAndLoadsTheGameAfterTwoSeconds()
 	{
 		Boot("GunA,GunB");
 		Assert.Contains("bluetooth gun connected: GunA", Do("click sp", "click marker2"));
@@ -78,7 +78,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J05_MultiplayerSetsTheFlagAndGameOverShowsTheScorePage()
+	public void MultiplayerSetsTheFlagAndGameOverShowsTheScorePage()
 	{
 		Boot();
 		Play("mp");
@@ -93,7 +93,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J06_SettingsSwitchesAreSavedOnBack()
+	public void SettingsSwitchesAreSavedOnBack()
 	{
 		Boot();
 		Assert.Contains("skybox[off] 360[on] aboutus thegun hardware", Do("click settings", "show"));
@@ -106,7 +106,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J07_AboutUsOpensTheWebPageAndLeadsBack()
+	public void AboutUsOpensTheWebPageAndLeadsBack()
 	{
 		Boot();
 		Do("click settings", "click aboutus");
@@ -121,7 +121,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J08_TheGunPageInformsAndGoesBackToSettings()
+	public void TheGunPageInformsAndGoesBackToSettings()
 	{
 		Boot();
 		Assert.Contains("\"The gun:", Do("click settings", "click thegun", "show"));
@@ -132,7 +132,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J09_HardwareListsFiveGunsAndStartConnectsThePickedOne()
+	public void HardwareListsFiveGunsAndStartConnectsThePickedOne()
 	{
 		Boot("G1,G2,G3,G4,G5,G6");
 		Do("click settings", "click hardware");
@@ -149,7 +149,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J10_GalleryShowsSavedTargetsAndDeletesTheSelected()
+	public void GalleryShowsSavedTargetsAndDeletesTheSelected()
 	{
 		File.WriteAllText(Path.Combine(Dir, "x"), "not a picture");
 		string[] names = { "x", Png("a"), Png("b"), Png("c") };
@@ -170,7 +170,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J11_CameraChoosesMasksSnapsRetakesSwitchesAndImports()
+	public void CameraChoosesMasksSnapsRetakesSwitchesAndImports()
 	{
 		string photo = Path.Combine(Dir, Png("photo.png", new Color(1, 0, 0, 1)));
 		Boot();
@@ -202,7 +202,7 @@ public class JobTests : GameTest
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
-	public void J12_GameLoadingAppliesSkyBoxOrCameraFeedThenOpensTheGarage(bool sky)
+	public void GameLoadingAppliesSkyBoxOrCameraFeedThenOpensTheGarage(bool sky)
 	{
 		PlayerPrefs.SetInt("IsEnableSkybox", sky ? 1 : 0);
 		Boot();
@@ -213,7 +213,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J13_GarageStartsWithTheChosenGunsAndBackLeaves()
+	public void GarageStartsWithTheChosenGunsAndBackLeaves()
 	{
 		PlayerPrefs.SetInt("unlock_level", 2);	// guns 0 and 1 open
 		Boot();
@@ -232,7 +232,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J14_PlaySpawnsShootsHitsScoresSwitchesReloadsAndShowsTheHud()
+	public void PlaySpawnsShootsHitsScoresSwitchesReloadsAndShowsTheHud()
 	{
 		PlayerPrefs.SetInt("unlock_level", 2);
 		Boot();
@@ -261,7 +261,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J15_PauseStopsTheLevelAppliesSwitchesShowsHelpAndLeavesOutPausedTime()
+	public void PauseStopsTheLevelAppliesSwitchesShowsHelpAndLeavesOutPausedTime()
 	{
 		Boot();
 		Play();
@@ -290,7 +290,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J16_GameOverShowsTheScoreSharesReplaysAndGoesToTheMenu()
+	public void GameOverShowsTheScoreSharesReplaysAndGoesToTheMenu()
 	{
 		Boot();
 		Play();
@@ -311,7 +311,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J17_LevelClearEarnsStoresAndShowsMedalsUnlocksTheNextLevelAndShares()
+	public void LevelClearEarnsStoresAndShowsMedalsUnlocksTheNextLevelAndShares()
 	{
 		Boot();
 		Play(fast: true);
@@ -336,7 +336,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J18_UnlockPageShowsTheNewGunAndDoneGoesToTheMenu()
+	public void UnlockPageShowsTheNewGunAndDoneGoesToTheMenu()
 	{
 		PlayerPrefs.SetInt("unlock_level", 1);
 		Boot();
@@ -352,7 +352,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J19_WeaponPageBrowsesWithStatBarsAndEquipsIntoEitherSlot()
+	public void WeaponPageBrowsesWithStatBarsAndEquipsIntoEitherSlot()
 	{
 		PlayerPrefs.SetInt("unlock_level", 2);
 		Boot();
@@ -376,7 +376,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J20_ShopAsksTheStoreHidesBuyWhenUnpaidAndGoesBack()
+	public void ShopAsksTheStoreHidesBuyWhenUnpaidAndGoesBack()
 	{
 		Boot();
 		ToGarage();
@@ -393,7 +393,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J21_ScorePageListsTheRecordsAndDoneLeavesTheNetwork()
+	public void ScorePageListsTheRecordsAndDoneLeavesTheNetwork()
 	{
 		Boot();
 		Play("mp");
@@ -407,7 +407,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J22_CameraPageSavesNumberedScreenshotsAndGoesBack()
+	public void CameraPageSavesNumberedScreenshotsAndGoesBack()
 	{
 		Boot();
 		ToGarage();
@@ -419,7 +419,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J23_ARGameOverShowsTheScoreSharesAndReturnsToTargets()
+	public void ARGameOverShowsTheScoreSharesAndReturnsToTargets()
 	{
 		Boot(marker: true);
 		Play();
@@ -435,7 +435,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J24_VideoPagePassesStraightOnToPlay()
+	public void VideoPagePassesStraightOnToPlay()
 	{
 		Boot();
 		ToGarage();
@@ -447,7 +447,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J25_MarkerModeShowsTheHintSpawnsAtTheBossMarkerWithoutVerticalDrift()
+	public void MarkerModeShowsTheHintSpawnsAtTheBossMarkerWithoutVerticalDrift()
 	{
 		Boot(marker: true);
 		Play(marker: 2, fast: true);
@@ -463,7 +463,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J26_ChineseTextsSizesAndArtOnTheLabelsAndThePauseSwitches()
+	public void ChineseTextsSizesAndArtOnTheLabelsAndThePauseSwitches()
 	{
 		Boot(lang: 1);
 		TextMesh version = Label("version");
@@ -480,7 +480,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J27_ProfileKeepsSwitchesTutorialAndTargetsAcrossARestart()
+	public void ProfileKeepsSwitchesTutorialAndTargetsAcrossARestart()
 	{
 		Boot(tutorial: false);
 		Do("click settings", "click skybox", "click 360", "click back");
@@ -499,7 +499,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J28_BillboardsFaceTheCameraGlassCracksShowAndHideAndARModeSwitches()
+	public void BillboardsFaceTheCameraGlassCracksShowAndHideAndARModeSwitches()
 	{
 		PlayerPrefs.SetInt("IsEnableSkybox", 1);
 		Boot();
